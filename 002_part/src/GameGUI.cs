@@ -91,8 +91,8 @@ public class GameGUI : MonoBehaviour
 	{
 		adsCalling = true;
 		LevelName = Application.loadedLevel;
-		// Scene indices 3 to 5 each get a time limit in seconds. A stored best time of 0:00 counts
-		// as unset and is seeded with a default.
+		// Scene indices 3 and 4 each get a time limit in seconds, and 5 onward take the last one.
+		// For scenes 3 to 5 a stored best time of 0:00 counts as unset and is seeded with a default.
 		if (LevelName == 3)
 		{
 			TotalTime = 60;
@@ -111,10 +111,10 @@ public class GameGUI : MonoBehaviour
 				PlayerPrefs.SetFloat("Minute2", 1f);
 			}
 		}
-		else if (LevelName == 5)
+		else if (LevelName >= 5)
 		{
 			TotalTime = 200;
-			if (PlayerPrefs.GetFloat("Minute3") == 0 && PlayerPrefs.GetFloat("Second3") == 0)
+			if (LevelName == 5 && PlayerPrefs.GetFloat("Minute3") == 0 && PlayerPrefs.GetFloat("Second3") == 0)
 			{
 				PlayerPrefs.SetFloat("Second3", 40f);
 				PlayerPrefs.SetFloat("Minute3", 0);
@@ -181,6 +181,7 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0;
 		}
 		temp = Time.time;
+		time += Time.deltaTime;
 		return;
 	}
 
@@ -213,8 +214,8 @@ public class GameGUI : MonoBehaviour
 			displaySeconds = timmer % 60;
 			displayMinutes = UnityBuiltins.parseInt(timmer / 60);
 		}
-		// In the last 5 seconds the tick sound plays only when time is above 1. Nothing in this
-		// class increases time, so after the first reset this branch stays shut.
+		// In the last 5 seconds the tick sound plays each time that time, counted up in Update,
+		// passes 1.
 		if (!(timmer < TotalTime - 5) && !(timmer > TotalTime) && !(time <= 1f) && !isPause)
 		{
 			audio.PlayOneShot(TimeAlart);

@@ -75,9 +75,11 @@ public class MainMenu : MonoBehaviour
 
 
 		}
-		// GetInt returns 0 for a key that was never saved. With 0, even the first car shows as
-		// locked until the maps screen has stored 1.
+		// GetInt returns 0 for a key that was never saved. As on the maps screen, 0 stores 1, so
+		// the first car is unlocked on a first start.
 		highest_level_achieved = PlayerPrefs.GetInt ("HighestLevelAchieved");
+		if (highest_level_achieved == 0)
+			PlayerPrefs.SetInt ("HighestLevelAchieved", highest_level_achieved = 1);
 		Locked = Resources.Load ("locked") as Texture2D;
 
 

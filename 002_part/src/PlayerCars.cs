@@ -1,0 +1,8 @@
+[System.Serializable]
+public enum PlayerCars {
+
+	FERRARIENZO,
+	MURCILAGO,
+	MINICOOPER,
+	ROADRUNNER
+}
