@@ -78,7 +78,7 @@ namespace UnityEngine
 		/// <summary>A click inside sets the value from its x; otherwise the value comes back clamped.</summary>
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
-			Rect placed = Record("Slider", position, null, false, value.ToString("0.##", CultureInfo.InvariantCulture));
+			Rect placed = Record("HorizontalSlider", position, null, false, value.ToString("0.##", CultureInfo.InvariantCulture));
 			Vector2? click = UnityHost.click;
 			if (TakeClick(placed)) return leftValue + (click.Value.x - placed.x) / placed.width * (rightValue - leftValue);
 			return Math.Clamp(value, Math.Min(leftValue, rightValue), Math.Max(leftValue, rightValue));
