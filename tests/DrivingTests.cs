@@ -6,7 +6,7 @@ public class DrivingTests : GameTest
 {
 	static void Near(Vector3 expected, Vector3 actual)
 	{
-		Assert.True((expected - actual).magnitude < 0.001f, expected + " != " + actual);
+		Assert.True((expected - actual).magnitude < 0.001f);
 	}
 
 	static void Near(Quaternion expected, Quaternion actual)
