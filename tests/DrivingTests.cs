@@ -39,9 +39,8 @@ public class DrivingTests : GameTest
 	public void The_engine_takes_its_rpm_from_the_front_wheels_shifts_gears_and_sets_the_pitch()
 	{
 		UnityHost.Load(3);
-		PlayerCar_Script car = null;
 		Play("wait 0.1", "speed 50", "rpm 500", "wait 0.02");
-		car = Program.Car();
+		PlayerCar_Script car = Program.Car();
 		Assert.Equal((50f, 0.2f), (PlayerCar_Script.currentSpeed, car.rigidbody.drag));
 		Assert.Equal((0, 500 * 4.31f / 3000 + 1), (car.CurrentGear, car.audio.pitch));
 		Play("rpm 1000", "wait 0.02");
