@@ -28,7 +28,6 @@ public static class Program
 	{
 		string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0) return true;
-		PlayerCar_Script car = Car();
 		try
 		{
 			switch (word[0])
@@ -44,6 +43,7 @@ public static class Program
 				case "speed":
 				case "hit":
 				case "finish":
+					PlayerCar_Script car = Car();
 					if (car == null) Console.WriteLine("no race is loaded");
 					else if (word[0] == "rpm") foreach (WheelCollider wheel in new[] { car.FrontLeftWheel, car.FrontRightWheel, car.BackLeftWheel, car.BackRightWheel }) UnityHost.SetRpm(wheel, Number(word[1]));
 					else if (word[0] == "speed") car.rigidbody.velocity = car.transform.forward * Number(word[1]);

@@ -114,9 +114,7 @@ namespace UnityEngine
 			GUI.offset = new Vector2();
 			Each("OnGUI");
 			ScreenLines = drawing;
-			click = null;
-			Input.keys.Clear();
-			Input.touches = new Touch[0];
+			ClearInput();
 			if (pendingLevel.HasValue)
 			{
 				int level = pendingLevel.Value;
@@ -125,9 +123,17 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Clicks, keys and touches last one frame; the tilt stays.</summary>
+		static void ClearInput()
+		{
+			click = null;
+			Input.keys.Clear();
+			Input.touches = new Touch[0];
+		}
+
 		public static void Run(float seconds)
 		{
-			for (int i = 0; i < Math.Round(seconds / FrameTime); i++) Frame();
+			for (long frames = (long)Math.Round(seconds / FrameTime); frames > 0; frames--) Frame();
 		}
 
 		/// <summary>Input for the next frame. GUI points are from the top-left, touches from the bottom-left.</summary>
@@ -215,9 +221,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			time = levelTime = 0;
 			Time.timeScale = 1;
-			click = null;
-			Input.keys.Clear();
-			Input.touches = new Touch[0];
+			ClearInput();
 			Input.acceleration = Vector3.zero;
 			PlayerPrefs.values = new Dictionary<string, object>();
 			AudioListener.pause = false;
