@@ -132,7 +132,7 @@ namespace UnityEngine
 	public static class Handheld
 	{
 		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
-		public static void StartActivityIndicator() { UnityHost.IndicatorSpinning = true; }
-		public static void StopActivityIndicator() { UnityHost.IndicatorSpinning = false; }
+		public static void StartActivityIndicator() { UnityHost.IndicatorSpinning = true; UnityHost.Print("Activity indicator spins"); }
+		public static void StopActivityIndicator() { UnityHost.IndicatorSpinning = false; UnityHost.Print("Activity indicator stops"); }
 	}
 }

@@ -48,10 +48,13 @@ namespace UnityEngine
 			return -1;
 		}
 
-		/// <summary>Loads a scene at once: the old objects and coroutines go, the builder runs, Awake is sent.</summary>
+		/// <summary>Loads a scene at once: the old objects get OnDestroy and go with their coroutines, the builder runs, Awake is sent.</summary>
 		public static void Load(int index)
 		{
 			if (!scenes.TryGetValue(index, out var scene)) { Print("Error: scene " + index + " is not registered"); return; }
+			foreach (GameObject o in objects.ToArray())
+				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToArray())
+					if (b.awoken) Send(b, "OnDestroy");
 			foreach (GameObject o in objects)
 			{
 				o.destroyed = true;

@@ -65,26 +65,28 @@ public class MainMenuTests : GameTest
 		UnityHost.Load(1);
 		Play("wait 0.1", "click 1150 620");
 		Assert.Contains("click", UnityHost.OneShots);
-		Assert.True(UnityHost.IndicatorSpinning);
+		Assert.Contains("Activity indicator spins", UnityHost.Printed);
 		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
 	public void Settings_toggle_music_and_sound_set_the_steering_and_go_back()
 	{
+		PlayerPrefs.SetString("MusicOn", "False");
 		UnityHost.Load(1);
 		Play("wait 0.1", "click 1170 90", "click 870 310");
-		Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
-		Assert.False(Menu().audio.isPlaying);
-		Play("click 870 310");
 		Assert.Equal("True", PlayerPrefs.GetString("MusicOn"));
 		Assert.True(Menu().audio.isPlaying);
+		Assert.False(AudioListener.pause);
+		Play("click 870 310");
+		Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
+		Assert.False(Menu().audio.isPlaying);
 		Play("click 870 380");
 		Assert.Equal("False", PlayerPrefs.GetString("SoundEffect"));
 		Play("click 960 460");
-		Assert.Equal(2, PlayerCar_Script.steerSensitivity);
+		Assert.InRange(PlayerCar_Script.steerSensitivity, 2.1f, 2.2f);
 		Play("click 800 460");
-		Assert.Equal(1, PlayerCar_Script.steerSensitivity);
+		Assert.InRange(PlayerCar_Script.steerSensitivity, 1.5f, 1.6f);
 		Play("click 250 550", "wait 0.02");
 		Assert.False(Drawn("settingsDialog"));
 		Assert.True(Drawn("Play_off"));

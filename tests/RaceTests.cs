@@ -116,8 +116,16 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void Next_after_the_last_map_goes_to_the_main_menu_and_keeps_progress_6()
+	public void Next_unlocks_only_the_map_after_the_one_won_and_after_the_last_goes_to_the_main_menu()
 	{
+		PlayerPrefs.SetInt("HighestLevelAchieved", 4);
+		UnityHost.Load(3);
+		Play("wait 7", "finish", "click 390 430");
+		Assert.Equal(4, PlayerPrefs.GetInt("HighestLevelAchieved"));
+		PlayerPrefs.SetInt("HighestLevelAchieved", 0);
+		Play("wait 7", "finish", "click 390 430");
+		Assert.Equal(3, PlayerPrefs.GetInt("HighestLevelAchieved"));
+
 		PlayerPrefs.SetInt("HighestLevelAchieved", 6);
 		UnityHost.Load(8);
 		Play("wait 7", "finish", "click 390 430");

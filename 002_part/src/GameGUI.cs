@@ -194,8 +194,8 @@ public class GameGUI : MonoBehaviour
 		if (!(Time.timeSinceLevelLoad <= 1) && !(Time.timeSinceLevelLoad >= 2)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), two);
 		if (!(Time.timeSinceLevelLoad <= 2) && !(Time.timeSinceLevelLoad >= 3)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), one);
 		if (!(Time.timeSinceLevelLoad <= 3) && !(Time.timeSinceLevelLoad >= 4)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), go);
-		// From 4 to 5 seconds the race flag is set again every frame and the engine clip restarts
-		// each time, because soundEngine is never cleared.
+		// From 4 to 5 seconds the race flag is set again every frame. The engine clip starts once,
+		// as soundEngine is then cleared.
 		if (!(Time.timeSinceLevelLoad <= 4) && !(Time.timeSinceLevelLoad >= 5))
 		{
 			PlayerCar_Script.Race = true;
@@ -203,15 +203,15 @@ public class GameGUI : MonoBehaviour
 			{
 				audio.clip = aacerelationSound;
 				audio.Play();
+				soundEngine = false;
 			}
 		}
 		// guiTime is computed but not read anywhere in this class.
 		if (PlayerCar_Script.Race && gameOverCounter == 0) guiTime = Time.time - startTime - 3; else guiTime = Time.time - temp;
 		if (!(timmer < 0) && !isPause && !gameOver)
 		{
-			// Example: timmer 75.4 gives 1 minute and 15.4 seconds. The {0:00} format rounds the
-			// seconds, so the display shows 15.
-			displaySeconds = timmer % 60;
+			// Example: timmer 75.4 gives 1 minute and 15 whole seconds, so 59.6 shows 59, not 60.
+			displaySeconds = UnityBuiltins.parseInt(timmer % 60);
 			displayMinutes = UnityBuiltins.parseInt(timmer / 60);
 		}
 		// In the last 5 seconds the tick sound plays each time that time, counted up in Update,
@@ -233,10 +233,10 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0;
 		}
 		// The best time is read from the per-level Minute/Second keys; scene 6 uses set 4.
-		if (LevelName == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), PlayerPrefs.GetFloat("Second1")), TimeStyle);
-		else if (LevelName == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), PlayerPrefs.GetFloat("Second2")), TimeStyle);
-		else if (LevelName == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), PlayerPrefs.GetFloat("Second3")), TimeStyle);
-		else if (LevelName == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), PlayerPrefs.GetFloat("Second4")), TimeStyle);
+		if (LevelName == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second1"))), TimeStyle);
+		else if (LevelName == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second2"))), TimeStyle);
+		else if (LevelName == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second3"))), TimeStyle);
+		else if (LevelName == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second4"))), TimeStyle);
 		// Always shows the frozen display values, so the clock stops during a pause or game over
 		// and reads 00:00 after a timeout.
 		GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.3f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), TimeStyle);
@@ -304,7 +304,8 @@ public class GameGUI : MonoBehaviour
 				audio.PlayOneShot(clicksound);
 				isPause = false;
 				Time.timeScale = 1;
-				PlayerCar_Script.Race = true;
+				// During the countdown the race stays off until it starts after 4 seconds.
+				PlayerCar_Script.Race = Time.timeSinceLevelLoad > 4;
 			}
 			if (GUI.Button(new Rect(Screen.width * 0.45f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, RestartStyle))
 			{
@@ -365,9 +366,9 @@ public class GameGUI : MonoBehaviour
 			if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.5f, Screen.height * 0.2f, Screen.height * 0.2f), string.Empty, NextLevel))
 			{
 				audio.PlayOneShot(clicksound);
-				// Unlocks only one level past the saved value, from 1 up to a maximum of 6. A
-				// value of 0 or 6 stays as it is, and the scene played is not checked.
-				if (PlayerPrefs.GetInt("HighestLevelAchieved") == 1) PlayerPrefs.SetInt("HighestLevelAchieved", 2); else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 2) PlayerPrefs.SetInt("HighestLevelAchieved", 3); else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 3) PlayerPrefs.SetInt("HighestLevelAchieved", 4); else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 4) PlayerPrefs.SetInt("HighestLevelAchieved", 5); else if (PlayerPrefs.GetInt("HighestLevelAchieved") == 5) PlayerPrefs.SetInt("HighestLevelAchieved", 6);
+				// Unlocks the map after the one won (scene n is map n - 2), up to a maximum of 6.
+				// Progress already past it stays as it is.
+				if (PlayerPrefs.GetInt("HighestLevelAchieved") < LevelName - 1) PlayerPrefs.SetInt("HighestLevelAchieved", Mathf.Min(LevelName - 1, 6));
 				gameWin = false;
 				int ad = Application.loadedLevel;
 				// Scene indices after 6 go back to the main menu.

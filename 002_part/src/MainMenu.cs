@@ -236,8 +236,8 @@ public class MainMenu : MonoBehaviour
 			{
 				audio.PlayOneShot(clicksound);
 				
-				// The spinner runs for a fixed seven seconds, whatever time the load actually
-				// takes.
+				// The spinner shows while the maps load. The load ends this object and its
+				// coroutine, so OnDestroy stops the spinner.
 				StartCoroutine(showLoading());
 				
 				Application.LoadLevel(2);
@@ -321,6 +321,7 @@ public class MainMenu : MonoBehaviour
 				PlayerPrefs.SetString("MusicOn","True");
 				PlayerPrefs.Save();
 
+				AudioListener.pause = false;
 				audio.Play();
 				
 			}
@@ -353,9 +354,7 @@ public class MainMenu : MonoBehaviour
 			GUI.skin = SliderSkin;
 			SensitivitySlider = GUI.HorizontalSlider(new Rect(Screen.width*0.61f,Screen.height*0.6f,Screen.width*0.15f,Screen.height*0.1f),SensitivitySlider,1.5f,2.2f);
 
-			// The int cast truncates the 1.5 to 2.2 slider value. Values from 1.5 to 1.99 give 1,
-			// and 2.0 to 2.2 give 2.
-			PlayerCar_Script.steerSensitivity = (int)SensitivitySlider;
+			PlayerCar_Script.steerSensitivity = SensitivitySlider;
 
 
 
@@ -371,8 +370,8 @@ public class MainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the large Android activity spinner and stops it after seven seconds, regardless of
-	/// load state.
+	/// Shows the large Android activity spinner and stops it after seven seconds, unless a scene
+	/// load ends this coroutine first.
 	/// </summary>
 	IEnumerator showLoading() {
 		
@@ -384,6 +383,11 @@ public class MainMenu : MonoBehaviour
 		//Wait.
 		yield return new WaitForSeconds(7);
 		//Stop spinning.
+		Handheld.StopActivityIndicator();
+	}
+
+	void OnDestroy() {
+
 		Handheld.StopActivityIndicator();
 	}
 

@@ -318,7 +318,7 @@ public class Maps : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows the large spinner for a fixed seven seconds, however long the load takes.
+	/// Shows the large spinner for seven seconds, unless the scene's load ends this coroutine first.
 	/// </summary>
 	IEnumerator showLoading() {
 		
@@ -330,6 +330,11 @@ public class Maps : MonoBehaviour {
 		//Wait.
 		yield return new WaitForSeconds(7);
 		//Stop spinning.
+		Handheld.StopActivityIndicator();
+	}
+
+	void OnDestroy() {
+
 		Handheld.StopActivityIndicator();
 	}
 	

@@ -7,7 +7,7 @@ using System;
 public class PlayerCar_Script : MonoBehaviour {
     
     [NonSerialized]
-    public static int steerSensitivity = 5;
+    public static float steerSensitivity = 5;
     
     [NonSerialized]
     public static float currentSpeed;
