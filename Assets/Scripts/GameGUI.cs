@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript;
 using UnityScript.Lang;
 
 /// <summary>
@@ -84,7 +83,6 @@ public class GameGUI : MonoBehaviour
 		cardemagesound = Resources.Load("Crash") as AudioClip;
 		CarTempurature = 0;
 		startTime = Time.time;
-		return;
 	}
 
 	public virtual void Start()
@@ -161,7 +159,6 @@ public class GameGUI : MonoBehaviour
 		NextLevel.normal.background = Resources.Load("Next_N") as Texture2D;
 		NextLevel.hover.background = Resources.Load("Next_H") as Texture2D;
 		TimeStyle.normal.background = Resources.Load("Pause") as Texture2D;
-		return;
 	}
 
 	public virtual void Update()
@@ -182,7 +179,6 @@ public class GameGUI : MonoBehaviour
 		}
 		temp = Time.time;
 		time += Time.deltaTime;
-		return;
 	}
 
 	public virtual void OnGUI()
@@ -392,15 +388,6 @@ public class GameGUI : MonoBehaviour
 				Application.LoadLevel("MainMenu");
 			}
 		}
-		return;
-	}
-
-	public virtual void Main()
-	{
-		return;
-	}
-	static GameGUI()
-	{
 	}
 
 	public GameGUI()

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 /// <summary>
 /// Moves and spins a visible wheel mesh to match its WheelCollider each frame, and leaves skid
@@ -15,7 +13,7 @@ public class WheelAlignment_Script : MonoBehaviour
 
 	public void Update()
 	{
-		RaycastHit InfoHit = default(RaycastHit);
+		RaycastHit InfoHit;
 		Vector3 ColliderCenter = CorrespondingCollider.transform.TransformPoint(CorrespondingCollider.center);
 		// Ray length is suspension travel plus radius. On a hit the wheel sits one radius above
 		// the ground; otherwise it hangs at full suspension extension.
@@ -23,20 +21,10 @@ public class WheelAlignment_Script : MonoBehaviour
 		transform.rotation = CorrespondingCollider.transform.rotation * Quaternion.Euler(RotationValue, CorrespondingCollider.steerAngle, 0);
 		// rpm times 360 degrees over 60 seconds gives 6 degrees per second per rpm.
 		RotationValue += CorrespondingCollider.rpm * 6 * Time.deltaTime;
-		WheelHit CorrespondingGroundHit = default(WheelHit);
+		WheelHit CorrespondingGroundHit;
 		CorrespondingCollider.GetGroundHit(out CorrespondingGroundHit);
 		// Spawns a slip object every frame the sideways slip goes past 2, only when a prefab is
 		// assigned.
 		if (!(Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) <= 2f) && (bool)(Object)SlipPrefab) Object.Instantiate(SlipPrefab, CorrespondingGroundHit.point, Quaternion.identity);
-		return;
-	}
-
-	public virtual void Main()
-	{
-		return;
-	}
-
-	public WheelAlignment_Script()
-	{
 	}
 }
