@@ -129,7 +129,7 @@ public class GameGUI : MonoBehaviour
 		SpeedMeterNeedle = Resources.Load("SpeedNeddle") as Texture2D;
 		TempuratureMeterNeedle = Resources.Load("TempuratureNeddle") as Texture2D;
 		SpeedOMeter = Resources.Load("SpeedMeter") as Texture2D;
-		this.TempuratureMeter = Resources.Load("TempuratureMeter") as Texture2D;
+		TempuratureMeter = Resources.Load("TempuratureMeter") as Texture2D;
 		StartTune = Resources.Load("321") as AudioClip;
 		three = Resources.Load("33") as Texture2D;
 		two = Resources.Load("22") as Texture2D;
@@ -137,12 +137,12 @@ public class GameGUI : MonoBehaviour
 		go = Resources.Load("Go") as Texture2D;
 		BoostNormal = Resources.Load("boost_n") as Texture2D;
 		BoostHover = Resources.Load("boost_h") as Texture2D;
-		BoostTexture = BoostNormal as Texture2D;
+		BoostTexture = BoostNormal;
 		// Sizes use Screen.height for both width and height so the icon stays square on any aspect
 		// ratio.
 		BoostPos = new Rect(Screen.width * 0.787f, Screen.height * 0.12f, Screen.height * 0.18f, Screen.height * 0.18f);
 		BoostPosVoctor = new Vector2(Screen.width * 0.787f, Screen.height * 0.72f);
-		brakePadel = GameObject.Find("Brake").guiTexture as GUITexture;
+		brakePadel = GameObject.Find("Brake").guiTexture;
 		brakePadel.pixelInset = new Rect(0, 0, Screen.width * 0.3f, Screen.height * 0.3f);
 		TimeAlart = Resources.Load("TickTock") as AudioClip;
 		PauseStyle.normal.background = Resources.Load("pause-n") as Texture2D;
@@ -186,13 +186,13 @@ public class GameGUI : MonoBehaviour
 		if (tempIcon) GUI.DrawTexture(new Rect(Screen.width * 0.46f, Screen.height * 0.85f, Screen.width * 0.08f, Screen.height * 0.1f), TempTexture);
 		// Countdown: each texture shows for one second of level time (3, 2, 1, go). The bounds are
 		// exclusive, so a frame that lands exactly on a whole second shows nothing.
-		if (!(Time.timeSinceLevelLoad <= 0) && !(Time.timeSinceLevelLoad >= 1)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), three);
-		if (!(Time.timeSinceLevelLoad <= 1) && !(Time.timeSinceLevelLoad >= 2)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), two);
-		if (!(Time.timeSinceLevelLoad <= 2) && !(Time.timeSinceLevelLoad >= 3)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), one);
-		if (!(Time.timeSinceLevelLoad <= 3) && !(Time.timeSinceLevelLoad >= 4)) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), go);
+		if (Time.timeSinceLevelLoad > 0 && Time.timeSinceLevelLoad < 1) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), three);
+		if (Time.timeSinceLevelLoad > 1 && Time.timeSinceLevelLoad < 2) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), two);
+		if (Time.timeSinceLevelLoad > 2 && Time.timeSinceLevelLoad < 3) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), one);
+		if (Time.timeSinceLevelLoad > 3 && Time.timeSinceLevelLoad < 4) GUI.Label(new Rect(Screen.width * 0.45f, Screen.height * 0.3f, Screen.width * 0.1f, Screen.height * 0.18f), go);
 		// From 4 to 5 seconds the race flag is set again every frame. The engine clip starts once,
 		// as soundEngine is then cleared.
-		if (!(Time.timeSinceLevelLoad <= 4) && !(Time.timeSinceLevelLoad >= 5))
+		if (Time.timeSinceLevelLoad > 4 && Time.timeSinceLevelLoad < 5)
 		{
 			PlayerCar_Script.Race = true;
 			if (soundEngine)
@@ -204,7 +204,7 @@ public class GameGUI : MonoBehaviour
 		}
 		// guiTime is computed but not read anywhere in this class.
 		if (PlayerCar_Script.Race && gameOverCounter == 0) guiTime = Time.time - startTime - 3; else guiTime = Time.time - temp;
-		if (!(timmer < 0) && !isPause && !gameOver)
+		if (timmer >= 0 && !isPause && !gameOver)
 		{
 			// Example: timmer 75.4 gives 1 minute and 15 whole seconds, so 59.6 shows 59, not 60.
 			displaySeconds = UnityBuiltins.parseInt(timmer % 60);
@@ -212,12 +212,12 @@ public class GameGUI : MonoBehaviour
 		}
 		// In the last 5 seconds the tick sound plays each time that time, counted up in Update,
 		// passes 1.
-		if (!(timmer < TotalTime - 5) && !(timmer > TotalTime) && !(time <= 1f) && !isPause)
+		if (timmer >= TotalTime - 5 && timmer <= TotalTime && time > 1f && !isPause)
 		{
 			audio.PlayOneShot(TimeAlart);
 			time = 0;
 		}
-		else if (!(timmer < TotalTime) && !isPause)
+		else if (timmer >= TotalTime && !isPause)
 		{
 			gameOver = true;
 			PlayerCar_Script.Race = false;
@@ -229,10 +229,10 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0;
 		}
 		// The best time is read from the per-level Minute/Second keys; scene 6 uses set 4.
-		if (LevelName == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second1"))), TimeStyle);
-		else if (LevelName == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second2"))), TimeStyle);
-		else if (LevelName == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second3"))), TimeStyle);
-		else if (LevelName == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: " + "{0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second4"))), TimeStyle);
+		if (LevelName == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second1"))), TimeStyle);
+		else if (LevelName == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second2"))), TimeStyle);
+		else if (LevelName == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second3"))), TimeStyle);
+		else if (LevelName == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second4"))), TimeStyle);
 		// Always shows the frozen display values, so the clock stops during a pause or game over
 		// and reads 00:00 after a timeout.
 		GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.3f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), TimeStyle);
@@ -260,7 +260,7 @@ public class GameGUI : MonoBehaviour
 		float TempMeterSize = TempuratureMeterPos.width;
 		float TemperaturemeterSize = TempuratureMeterPos.height;
 		Rect TempuratureMeterFrame = new Rect(0, 0, TemperaturemeterSize, TemperaturemeterSize);
-		GUI.DrawTexture(TempuratureMeterFrame, this.TempuratureMeter);
+		GUI.DrawTexture(TempuratureMeterFrame, TempuratureMeter);
 		Rect TemperatureNeedle = new Rect(0.5f * TempMeterSize - 0.06f * TemperaturemeterSize * 0.5f, 0.5f * TemperaturemeterSize - 0.38f * TemperaturemeterSize, 0.06f * TemperaturemeterSize, 0.4f * TemperaturemeterSize);
 		Vector2 TemperatureNeedlePoint = new Vector2(0.5f * TemperaturemeterSize, 0.5f * TemperaturemeterSize);
 		// Example: temperature 0 gives -140 degrees, and 100 gives 120.

@@ -25,6 +25,6 @@ public class WheelAlignment_Script : MonoBehaviour
 		CorrespondingCollider.GetGroundHit(out CorrespondingGroundHit);
 		// Spawns a slip object every frame the sideways slip goes past 2, only when a prefab is
 		// assigned.
-		if (!(Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) <= 2f) && (bool)(Object)SlipPrefab) Object.Instantiate(SlipPrefab, CorrespondingGroundHit.point, Quaternion.identity);
+		if (Mathf.Abs(CorrespondingGroundHit.sidewaysSlip) > 2f && SlipPrefab) Object.Instantiate(SlipPrefab, CorrespondingGroundHit.point, Quaternion.identity);
 	}
 }
