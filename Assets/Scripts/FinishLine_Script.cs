@@ -17,10 +17,10 @@ public class FinishLine_Script : MonoBehaviour {
         Time.timeScale = 0;
         // Best times are kept where GameGUI shows them: scene n under Minute(n - 2)/Second(n - 2),
         // for scenes 3 to 6. A stored 0:00 counts as unset.
-        if (GameGUI.LevelName < 3 || GameGUI.LevelName > 6) {
+        if (GameGUI.LevelIndex < 3 || GameGUI.LevelIndex > 6) {
             return;
         }
-        string level = (GameGUI.LevelName - 2).ToString();
+        string level = (GameGUI.LevelIndex - 2).ToString();
         float best = PlayerPrefs.GetFloat("Minute" + level) * 60 + PlayerPrefs.GetFloat("Second" + level);
         if (best == 0 || GameGUI.timmer < best) {
             PlayerPrefs.SetFloat("Minute" + level, (int)(GameGUI.timmer / 60));

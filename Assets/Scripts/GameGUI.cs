@@ -43,10 +43,10 @@ public class GameGUI : MonoBehaviour
 	private float guiTime;
 	private float startTime;
 	private double time;
-	private float temp;
+	private float lastUpdateTime;
 	private AudioClip TimeAlart;
 	[NonSerialized]
-	public static int LevelName;
+	public static int LevelIndex;
 	public GUIStyle PauseStyle;
 	public GUIStyle PauseBGStyle;
 	public GUIStyle GameOverBGStyle;
@@ -88,10 +88,10 @@ public class GameGUI : MonoBehaviour
 	public virtual void Start()
 	{
 		adsCalling = true;
-		LevelName = Application.loadedLevel;
+		LevelIndex = Application.loadedLevel;
 		// Scene indices 3 and 4 each get a time limit in seconds, and 5 onward take the last one.
 		// For scenes 3 to 5 a stored best time of 0:00 counts as unset and is seeded with a default.
-		if (LevelName == 3)
+		if (LevelIndex == 3)
 		{
 			TotalTime = 60;
 			if (PlayerPrefs.GetFloat("Minute1") == 0 && PlayerPrefs.GetFloat("Second1") == 0)
@@ -100,7 +100,7 @@ public class GameGUI : MonoBehaviour
 				PlayerPrefs.SetFloat("Minute1", 0);
 			}
 		}
-		else if (LevelName == 4)
+		else if (LevelIndex == 4)
 		{
 			TotalTime = 80;
 			if (PlayerPrefs.GetFloat("Minute2") == 0 && PlayerPrefs.GetFloat("Second2") == 0)
@@ -109,10 +109,10 @@ public class GameGUI : MonoBehaviour
 				PlayerPrefs.SetFloat("Minute2", 1f);
 			}
 		}
-		else if (LevelName >= 5)
+		else if (LevelIndex >= 5)
 		{
 			TotalTime = 200;
-			if (LevelName == 5 && PlayerPrefs.GetFloat("Minute3") == 0 && PlayerPrefs.GetFloat("Second3") == 0)
+			if (LevelIndex == 5 && PlayerPrefs.GetFloat("Minute3") == 0 && PlayerPrefs.GetFloat("Second3") == 0)
 			{
 				PlayerPrefs.SetFloat("Second3", 40f);
 				PlayerPrefs.SetFloat("Minute3", 0);
@@ -177,7 +177,7 @@ public class GameGUI : MonoBehaviour
 			// working.
 			Time.timeScale = 0;
 		}
-		temp = Time.time;
+		lastUpdateTime = Time.time;
 		time += Time.deltaTime;
 	}
 
@@ -203,7 +203,7 @@ public class GameGUI : MonoBehaviour
 			}
 		}
 		// guiTime is computed but not read anywhere in this class.
-		if (PlayerCar_Script.Race && gameOverCounter == 0) guiTime = Time.time - startTime - 3; else guiTime = Time.time - temp;
+		if (PlayerCar_Script.Race && gameOverCounter == 0) guiTime = Time.time - startTime - 3; else guiTime = Time.time - lastUpdateTime;
 		if (timmer >= 0 && !isPause && !gameOver)
 		{
 			// Example: timmer 75.4 gives 1 minute and 15 whole seconds, so 59.6 shows 59, not 60.
@@ -229,10 +229,10 @@ public class GameGUI : MonoBehaviour
 			Time.timeScale = 0;
 		}
 		// The best time is read from the per-level Minute/Second keys; scene 6 uses set 4.
-		if (LevelName == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second1"))), TimeStyle);
-		else if (LevelName == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second2"))), TimeStyle);
-		else if (LevelName == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second3"))), TimeStyle);
-		else if (LevelName == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second4"))), TimeStyle);
+		if (LevelIndex == 3) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute1"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second1"))), TimeStyle);
+		else if (LevelIndex == 4) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute2"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second2"))), TimeStyle);
+		else if (LevelIndex == 5) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute3"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second3"))), TimeStyle);
+		else if (LevelIndex == 6) GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.2f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("BT: {0:00}:{1:00}", PlayerPrefs.GetFloat("Minute4"), UnityBuiltins.parseInt(PlayerPrefs.GetFloat("Second4"))), TimeStyle);
 		// Always shows the frozen display values, so the clock stops during a pause or game over
 		// and reads 00:00 after a timeout.
 		GUI.Label(new Rect(Screen.width * 0.83f, Screen.height * 0.3f, Screen.height * 0.25f, Screen.height * 0.083f), string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds), TimeStyle);
@@ -364,11 +364,11 @@ public class GameGUI : MonoBehaviour
 				audio.PlayOneShot(clicksound);
 				// Unlocks the map after the one won (scene n is map n - 2), up to a maximum of 6.
 				// Progress already past it stays as it is.
-				if (PlayerPrefs.GetInt("HighestLevelAchieved") < LevelName - 1) PlayerPrefs.SetInt("HighestLevelAchieved", Mathf.Min(LevelName - 1, 6));
+				if (PlayerPrefs.GetInt("HighestLevelAchieved") < LevelIndex - 1) PlayerPrefs.SetInt("HighestLevelAchieved", Mathf.Min(LevelIndex - 1, 6));
 				gameWin = false;
-				int ad = Application.loadedLevel;
+				int level = Application.loadedLevel;
 				// Scene indices after 6 go back to the main menu.
-				if (ad < 6) Application.LoadLevel(ad + 1); else Application.LoadLevel("MainMenu");
+				if (level < 6) Application.LoadLevel(level + 1); else Application.LoadLevel("MainMenu");
 				// Resetting timeScale after LoadLevel still works, because the load finishes at
 				// the end of the frame.
 				Time.timeScale = 1;

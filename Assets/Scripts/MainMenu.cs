@@ -26,7 +26,7 @@ public class MainMenu : MonoBehaviour
 
 	public GUIStyle RightButton;
 
-	int count;
+	int selectedCar;
 
 	public GameObject[] Arr;
 
@@ -120,8 +120,8 @@ public class MainMenu : MonoBehaviour
 		Back.hover.background = Resources.Load ("back_h") as Texture2D;
 		// Arr needs at least one car. Index 0 is selected on start, and its name is handed to
 		// GameControl as the player's car.
-		count = 0;
-		GameControl.PlayerCar = Arr [count].name;
+		selectedCar = 0;
+		GameControl.PlayerCar = Arr [selectedCar].name;
 		LeftButton.normal.background = Resources.Load ("left_arrow") as Texture2D;
 
 		LeftButton.hover.background = Resources.Load ("left_arrow_on") as Texture2D;
@@ -142,7 +142,7 @@ public class MainMenu : MonoBehaviour
 
 		// This only re-enables the selected car each frame. The arrow handlers are what hide the
 		// other cars.
-		Arr [count].SetActive(true);
+		Arr [selectedCar].SetActive(true);
 	}
 
 	void OnGUI(){
@@ -152,9 +152,9 @@ public class MainMenu : MonoBehaviour
 		if(Status=="mainmenu")
 		{	
 
-			// The car at index count is unlocked when count + 1 is no more than the saved
-			// progress. For example, progress 2 unlocks indices 0 and 1.
-			if (count + 1 <= highest_level_achieved) {
+			// The car at index selectedCar is unlocked when selectedCar + 1 is no more than the
+			// saved progress. For example, progress 2 unlocks indices 0 and 1.
+			if (selectedCar + 1 <= highest_level_achieved) {
 
 
 
@@ -168,43 +168,43 @@ public class MainMenu : MonoBehaviour
 
 			// Because of the short-circuit, the left arrow is only drawn and tested while an
 			// earlier car exists.
-			if (count != 0 && GUI.Button (new Rect (Screen.width*0.05f, Screen.height*0.45f, Screen.width*0.1f, Screen.height*0.2f), "" , LeftButton)) {
+			if (selectedCar != 0 && GUI.Button (new Rect (Screen.width*0.05f, Screen.height*0.45f, Screen.width*0.1f, Screen.height*0.2f), "" , LeftButton)) {
 			
-				if (count > 0){
-					count--;
+				if (selectedCar > 0){
+					selectedCar--;
 
 				}
 
 
 				for(int i =0; i<Arr.Length; i++){
 
-					if (i != count)
+					if (i != selectedCar)
 						Arr [i].SetActive (false);
 
 				}
 
 					
 
-				GameControl.PlayerCar = Arr [count].name;
+				GameControl.PlayerCar = Arr [selectedCar].name;
 
 			}
 
 			// The right arrow is drawn only while a later car exists in Arr.
-			if (count != Arr.Length - 1 && GUI.Button (new Rect (Screen.width*0.85f, Screen.height*0.45f, Screen.width*0.1f, Screen.height*0.2f), "" , RightButton)) {
+			if (selectedCar != Arr.Length - 1 && GUI.Button (new Rect (Screen.width*0.85f, Screen.height*0.45f, Screen.width*0.1f, Screen.height*0.2f), "" , RightButton)) {
 
-				if (count < 3)
-					count ++;
+				if (selectedCar < 3)
+					selectedCar ++;
 
 
 				for(int i =0; i<Arr.Length; i++){
 
-					if (i != count)
+					if (i != selectedCar)
 						Arr [i].SetActive (false);
 				}
 
 
 
-				GameControl.PlayerCar = Arr [count].name;
+				GameControl.PlayerCar = Arr [selectedCar].name;
 
 			}
 		
@@ -230,7 +230,7 @@ public class MainMenu : MonoBehaviour
 			}
 			
 
-			if(count + 1 <= highest_level_achieved){
+			if(selectedCar + 1 <= highest_level_achieved){
 
 			if(GUI.Button(new Rect(Screen.width*0.84f,Screen.height*0.76f,Screen.width*0.13f,Screen.width*0.13f),"",playStyle))
 			{

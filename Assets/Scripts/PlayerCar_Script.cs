@@ -136,13 +136,13 @@ public class PlayerCar_Script : MonoBehaviour {
         
          // Level 4 loosens sideways grip, more at the front than the rear.
          if(Application.loadedLevel == 4) {
-            WheelFrictionCurve frontLeftWheelSidewaysForce = FrontRightWheel.sidewaysFriction;
-            frontLeftWheelSidewaysForce.stiffness = 0.2f;
-            FrontRightWheel.sidewaysFriction = frontLeftWheelSidewaysForce;
-            
-            WheelFrictionCurve frontRightWheelSidewaysForce = FrontLeftWheel.sidewaysFriction;
+            WheelFrictionCurve frontRightWheelSidewaysForce = FrontRightWheel.sidewaysFriction;
             frontRightWheelSidewaysForce.stiffness = 0.2f;
-            FrontLeftWheel.sidewaysFriction = frontRightWheelSidewaysForce;
+            FrontRightWheel.sidewaysFriction = frontRightWheelSidewaysForce;
+            
+            WheelFrictionCurve frontLeftWheelSidewaysForce = FrontLeftWheel.sidewaysFriction;
+            frontLeftWheelSidewaysForce.stiffness = 0.2f;
+            FrontLeftWheel.sidewaysFriction = frontLeftWheelSidewaysForce;
             
             WheelFrictionCurve backLeftWheelSidewaysForce = BackLeftWheel.sidewaysFriction;
             backLeftWheelSidewaysForce.stiffness = 0.25f;
