@@ -366,9 +366,8 @@ public class GameGUI : MonoBehaviour
 				// Progress already past it stays as it is.
 				if (PlayerPrefs.GetInt("HighestLevelAchieved") < LevelIndex - 1) PlayerPrefs.SetInt("HighestLevelAchieved", Mathf.Min(LevelIndex - 1, 6));
 				gameWin = false;
-				int level = Application.loadedLevel;
-				// Scene indices after 6 go back to the main menu.
-				if (level < 6) Application.LoadLevel(level + 1); else Application.LoadLevel("MainMenu");
+				// From scene index 6 on, Next goes back to the main menu.
+				if (LevelIndex < 6) Application.LoadLevel(LevelIndex + 1); else Application.LoadLevel("MainMenu");
 				// Resetting timeScale after LoadLevel still works, because the load finishes at
 				// the end of the frame.
 				Time.timeScale = 1;
